@@ -105,5 +105,111 @@ namespace Fifabot2008.Tests
                 Assert.Contains("|| The match has ended.", log);
             }
         }
+
+        [Fact]
+        public void Events_ArePostedAndLogged_AnOptionOffStaysSilent_AndTheMatchEndResetsBaselines()
+        {
+            string[] noOffsides = AllOn.Where(o => o != "Gamesettings" && o != "Lineups" && o != "Auto/Manual").ToArray();
+            using (BotSession bot = new BotSession("#events", noOffsides))
+            {
+                Kickoff(bot);
+                bot.Watcher.Expect("00:50 Kick-off!");
+                bot.Clock(600, 1);
+                bot.Game.Set(bot.SP.SP_Torschütze, 6);
+                bot.Game.Set(bot.SP.SP_HeimTore, 1);
+                bot.Watcher.Expect("10:00 \x00034GOAL\x000F for FC Home by Paul Striker! 1:0");
+                bot.Game.Set(bot.SP.SP_BallX, -1000f);
+                bot.Game.Set(bot.SP.SP_BallY, -500f);
+                bot.Game.Set(bot.SP.SP_TorSchüsseHeim, 1);
+                bot.Game.Set(bot.SP.SP_SchüsseHeim, 1);
+                bot.Watcher.Expect("FC Home shoots on target from 37 m.");
+                bot.Game.Set(bot.SP.SP_SchüsseAusw, 1);
+                bot.Watcher.Expect("Away United shoots from 37 m.");
+                bot.Game.Set(bot.SP.SP_AbseitsHeim, 1);
+                bot.Game.Set(bot.SP.SP_EckenHeim, 1);
+                bot.Watcher.Expect("Corner for FC Home.");
+                bot.Game.Set(bot.SP.SP_GelbAusw, 1);
+                bot.Watcher.Expect("Yellow card for Away United.");
+                bot.Game.Set(bot.SP.SP_RotHeim, 1);
+                bot.Watcher.Expect("Red card for FC Home.");
+                bot.Game.Set(bot.SP.SP_FreistoßAusw, 1);
+                bot.Watcher.Expect("Free kick for Away United.");
+                bot.Game.Set(bot.SP.SP_ElfmeterHeim, 1);
+                bot.Watcher.Expect("Penalty for FC Home!");
+                bot.Game.Set(bot.SP.SP_AuswFormation, 2);
+                bot.Watcher.Expect("Away United changes to 3-5-2.");
+                bot.Game.Set(bot.SP.SP_Spieler_Heim11, 9);
+                bot.Watcher.Expect("FC Home: Tom Sub replaces Sven Captain.");
+                bot.Game.Set(bot.SP.SP_EckenAusw, 1);
+                bot.Watcher.Expect("Corner for Away United.");
+                Assert.Empty(bot.Watcher.Since("offside"));
+
+                bot.Clock(5400, 0);
+                bot.Watcher.Expect("Full time: FC Home 1:0 Away United");
+                bot.Watcher.Expect("Shots 1:1 || on target 1:0 || corners 1:1");
+                bot.Watcher.Expect("Fouls 0:1 || yellow 0:1 || red 1:0");
+                Assert.True(TestEnv.WaitUntil(() => Tore.i_HeimTorDavor == 0 && Ecken.i_HeimEckenDavor == 0 && Karten.i_HeimRotDavor == 0
+                                                    && Elfmeter.i_HeimElfmeterDavor == 0 && AusgabeVariablen.Tore_Heim == "0"));
+
+                string log = File.ReadAllText(Directory.GetFiles(Path.Combine(bot.Dir, "Logs")).Single());
+                foreach (string line in new[] { "Host FC Home 1:0 Away United Client|| The hometeam has scored!!!!", "The hometeam shoots on the target!!!!",
+                                                "The awayteam shoots!!!!", "The hometeam gets a corner!!!!", "The awayteam gets a yellow card!!!!",
+                                                "The hometeam gets a red card!!!!", "The awayteam gets a freekick!!!!", "The hometeam gets a penalty!!!!",
+                                                "The awayteam changes its formation to 3-5-2 (10. min)!!!!", "hometeam replaces Sven Captain with Tom Sub!!!!" })
+                    Assert.Contains(line, log);
+                Assert.DoesNotContain("offside", log);
+            }
+        }
+
+        [Fact]
+        public void Overtime_Shootout_AndTheDemoFileRecordedForTheViewer()
+        {
+            using (BotSession bot = new BotSession("#shootout", new[] { "Streaming", "Demo", ":::200" }, edition: "EADL"))
+            {
+                Kickoff(bot);
+                bot.Watcher.Expect("00:50 Kick-off!");
+                bot.Game.Set(bot.SP.SP_BallX, 12.7f);
+                bot.Game.Set(bot.SP.SP_HeimSpieler1X, -2800f);
+                bot.Game.Set(bot.SP.SP_AuswSpieler11Y, 1900.5f);
+                bot.Clock(5500, 1);
+                bot.Watcher.Expect("91:40 Overtime: FC Home 0:0 Away United");
+                bot.Clock(6400, 1);
+                bot.Watcher.Expect("106:40 Second half of the overtime");
+                bot.Game.Set(bot.SP.SP_Elferschiessen, 1);
+                bot.Clock(7200, 1);
+                bot.Watcher.Expect("120:00 Penalty shootout: FC Home - Away United");
+                bot.Game.Set(bot.SP.SP_ElferSchütze, 7);
+                bot.Game.Set(bot.SP.SP_AuswElferTore, 1);
+                bot.Watcher.Expect("Ben Runner scores the penalty for Away United: 0:1");
+                bot.Clock(7200, 0);
+                bot.Watcher.Expect("Full time after the shootout: FC Home 0 (0:1) 0 Away United");
+                bot.Watcher.Expect("Template by Fifabot2008");
+                Assert.True(TestEnv.WaitUntil(() => !Elfmeter.b_WasShootout));
+
+                bot.Click("b_stop");
+                string[] demo = File.ReadAllLines(Directory.GetFiles(Path.Combine(bot.Dir, "Demos"), "d_Host_vs_Client_*.demo").Single());
+                Assert.Equal("300,Host,Client,1,0,2,1", demo[0]);
+                string[] last = demo.Last().Split(',');
+                Assert.Equal(51, last.Length);
+                Assert.Equal(new[] { "7200", "0", "0", "12", "0", "0", "-2800" }, last.Take(7).ToArray());
+                Assert.Equal("1900", last[49]);
+            }
+        }
+
+        [Fact]
+        public void GameClosing_StopsTheBot_LeavesTheChannel_AndGivesTheFieldsBack()
+        {
+            using (BotSession bot = new BotSession("#closing", new[] { "Streaming" }))
+            {
+                bot.Start();
+                bot.Watcher.Expect("is watching Host vs Client");
+                bot.Game.Dispose();
+                bot.Watcher.Expect("Fifa has been closed!");
+                bot.Watcher.Expect("PART #closing");
+                Assert.True(bot.Dialogs.Saw("Bot has been stopped because of Fifa08 close!"));
+                Assert.True(bot.PanelEnabled);
+                Assert.False(FifabotStart.b_ReActivatePanel);
+            }
+        }
     }
 }

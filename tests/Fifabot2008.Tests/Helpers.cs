@@ -278,10 +278,9 @@ namespace Fifabot2008.Tests
         public void Dispose()
         {
             if (!PanelEnabled)
-            {
                 Click("b_stop");
-                Dialogs.Saw("Bot has been stopped");
-            }
+            // The reader thread ends after leaving the channel and saying so.
+            Dialogs.Saw("Bot has been stopped");
             Game.Dispose();
             Watcher.Dispose();
             Form.Dispose();

@@ -36,6 +36,10 @@ namespace Fifabot2008
         public static Logger myLog;
 
         private List<Bitmap> myPics = new List<Bitmap>();
+        /// <summary>
+        /// True from a successful Start until the bot is stopped, so a stop is handled once.
+        /// </summary>
+        private bool b_Running = false;
 
         public FifabotStart()
         {
@@ -145,6 +149,7 @@ namespace Fifabot2008
 
             b_StopBot = false;
             new FifaReader();
+            b_Running = true;
             panel_settings.Enabled = false;
         }
 
@@ -159,6 +164,9 @@ namespace Fifabot2008
         /// </summary>
         private void StopBot()
         {
+            if (!b_Running)
+                return;
+            b_Running = false;
             if (b_Loggen && myLog != null)
                 myLog.CloseStream();
             if (b_Demo && Demo.Fifa08Demo.Count > 0)
