@@ -139,8 +139,9 @@ namespace Viewer.Engine.World
                 }
             }
 
-            // Sound 0 is the chant. Starting it again whenever it has stopped makes it loop.
-            if (mySounds.MySounds[0].IsPlaying == false)
+            // Sound 0 is the chant. While sound is on, starting it again whenever it has stopped
+            // makes it loop.
+            if (StartForm.b_mySound && mySounds.MySounds[0].IsPlaying == false)
             {
                 mySounds.Play(0);
             }
