@@ -28,7 +28,7 @@ namespace Viewer
         private int i_WindowHigh = 600;
         private int i_WindowWidth = 800;
 
-        public static bool b_mySound = false;
+        public static bool b_mySound = true;
 
         public static Microsoft.DirectX.DirectSound.Device SoundDevice;
 

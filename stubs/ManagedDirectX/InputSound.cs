@@ -60,6 +60,11 @@ namespace Microsoft.DirectX.DirectSound
 
     public class Device
     {
+        /// <summary>
+        /// How often a buffer of this device was started.
+        /// </summary>
+        public int Plays;
+
         public void SetCooperativeLevel(System.Windows.Forms.Control owner, CooperativeLevel level) { }
     }
 
@@ -82,10 +87,12 @@ namespace Microsoft.DirectX.DirectSound
         readonly Stopwatch clock = new Stopwatch();
         TimeSpan start;
         bool looping;
+        readonly Device device;
 
         public SecondaryBuffer(string fileName, BufferDescription desc, Device parent)
         {
             Length = WaveLength(fileName);
+            device = parent;
         }
 
         /// <summary>
@@ -121,6 +128,7 @@ namespace Microsoft.DirectX.DirectSound
         {
             looping = (flags & BufferPlayFlags.Looping) != 0;
             clock.Restart();
+            device.Plays++;
         }
 
         public void Stop()
