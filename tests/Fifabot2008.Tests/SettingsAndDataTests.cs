@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Fifabot2008.Engine.Reading;
 using Fifabot2008.Engine.Templates;
@@ -122,6 +123,40 @@ namespace Fifabot2008.Tests
                 Assert.Equal(f.GetValue(eadl), f.GetValue(dd));
             }
             Assert.Equal(13759276, dvd.SP_Zeit);
+        }
+
+        [Fact]
+        public void Screenshots_AreTakenAtTheGameResolution_AndBrowsed()
+        {
+            TestEnv.NewAppPath();
+            using (Dialogs dialogs = new Dialogs())
+            using (Game game = new Game())
+            using (FifabotStart form = new FifabotStart())
+            {
+                form.Show();
+                TestEnv.Find<Button>(form, "b_showpics").PerformClick();
+                Assert.True(dialogs.Saw("There are no screenshots yet!"));
+
+                FifaSpeicherstellen sp = new FifaSpeicherstellen(FifaSpeicherstellen.FifaVersion.DVD);
+                game.Set(sp.SP_AuflösungX, 320);
+                game.Set(sp.SP_AuflösungY, 240);
+                TestEnv.Find<Button>(form, "b_screenshot").PerformClick();
+                game.Set(sp.SP_AuflösungX, 160);
+                TestEnv.Find<Button>(form, "b_screenshot").PerformClick();
+                TestEnv.Find<Button>(form, "b_showpics").PerformClick();
+
+                ShowTakenPics pics = Application.OpenForms.OfType<ShowTakenPics>().Single();
+                Assert.Equal("Screenviewer (Screen 1/2)", pics.Text);
+                Assert.Equal(new System.Drawing.Size(213, 160), TestEnv.Find<PictureBox>(pics, "pic_preview").Image.Size);
+                TestEnv.Find<Button>(pics, "b_next").PerformClick();
+                Assert.Equal("Screenviewer (Screen 2/2)", pics.Text);
+                Assert.Equal(new System.Drawing.Size(107, 160), TestEnv.Find<PictureBox>(pics, "pic_preview").Image.Size);
+                TestEnv.Find<Button>(pics, "b_next").PerformClick();
+                Assert.True(dialogs.Saw("There are no more screenshots!"));
+                TestEnv.Find<Button>(pics, "b_prev").PerformClick();
+                Assert.Equal("Screenviewer (Screen 1/2)", pics.Text);
+                pics.Dispose();
+            }
         }
     }
 }
