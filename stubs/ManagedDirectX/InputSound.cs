@@ -16,7 +16,7 @@ namespace Microsoft.DirectX.DirectInput
 
     [Flags] public enum CooperativeLevelFlags { Exclusive = 1, NonExclusive = 2, Foreground = 4, Background = 8 }
 
-    public enum Key { Escape = 1, LeftArrow = 203, RightArrow = 205, UpArrow = 200, DownArrow = 208 }
+    public enum Key { LeftArrow = 203, RightArrow = 205 }
 
     public class KeyboardState
     {
@@ -32,7 +32,7 @@ namespace Microsoft.DirectX.DirectInput
         readonly HashSet<Key> down = new HashSet<Key>();
         static readonly Dictionary<Keys, Key> map = new Dictionary<Keys, Key>
         {
-            { Keys.Left, Key.LeftArrow }, { Keys.Right, Key.RightArrow }, { Keys.Up, Key.UpArrow }, { Keys.Down, Key.DownArrow }, { Keys.Escape, Key.Escape }
+            { Keys.Left, Key.LeftArrow }, { Keys.Right, Key.RightArrow }
         };
 
         public Device(Guid deviceGuid) { }
@@ -56,7 +56,7 @@ namespace Microsoft.DirectX.DirectSound
 {
     public enum CooperativeLevel { Normal = 1, Priority = 2, WritePrimary = 4 }
     [Flags] public enum BufferDescriptionFlags { ControlFrequency = 0x20, ControlPan = 0x40, ControlVolume = 0x80 }
-    [Flags] public enum BufferPlayFlags { Default = 0, Looping = 1 }
+    [Flags] public enum BufferPlayFlags { Default = 0 }
 
     public class Device
     {
@@ -75,7 +75,7 @@ namespace Microsoft.DirectX.DirectSound
 
     public struct BufferStatus
     {
-        public bool Playing, Looping;
+        public bool Playing;
     }
 
     /// <summary>
@@ -86,7 +86,6 @@ namespace Microsoft.DirectX.DirectSound
         internal readonly TimeSpan Length;
         readonly Stopwatch clock = new Stopwatch();
         TimeSpan start;
-        bool looping;
         readonly Device device;
 
         public SecondaryBuffer(string fileName, BufferDescription desc, Device parent)
@@ -121,12 +120,11 @@ namespace Microsoft.DirectX.DirectSound
 
         public BufferStatus Status
         {
-            get { return new BufferStatus { Playing = clock.IsRunning && (looping || start + clock.Elapsed < Length), Looping = looping }; }
+            get { return new BufferStatus { Playing = clock.IsRunning && start + clock.Elapsed < Length }; }
         }
 
         public void Play(int priority, BufferPlayFlags flags)
         {
-            looping = (flags & BufferPlayFlags.Looping) != 0;
             clock.Restart();
             device.Plays++;
         }
@@ -162,8 +160,6 @@ namespace Microsoft.DirectX.AudioVideoPlayback
         }
 
         public bool Playing { get { return clock.IsRunning && clock.Elapsed < length; } }
-
-        public bool Paused { get { return !clock.IsRunning && clock.Elapsed > TimeSpan.Zero; } }
 
         public void Play()
         {
