@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using IrcClass;
 using Fifabot2008.Engine.Reading;
 using Xunit;
@@ -162,9 +163,9 @@ namespace Fifabot2008.Tests
         }
 
         [Fact]
-        public void Overtime_Shootout_AndTheDemoFileRecordedForTheViewer()
+        public void Overtime_Shootout_AndClosingTheWindowWritesTheLogAndTheDemoForTheViewer()
         {
-            using (BotSession bot = new BotSession("#shootout", new[] { "Streaming", "Demo", ":::200" }, edition: "EADL"))
+            using (BotSession bot = new BotSession("#shootout", new[] { "Streaming", "Logging", "Demo", ":::200" }, edition: "EADL"))
             {
                 Kickoff(bot);
                 bot.Watcher.Expect("00:50 Kick-off!");
@@ -186,7 +187,12 @@ namespace Fifabot2008.Tests
                 bot.Watcher.Expect("Template by Fifabot2008");
                 Assert.True(TestEnv.WaitUntil(() => !Elfmeter.b_WasShootout));
 
-                bot.Click("b_stop");
+                bot.Form.Close();
+                Assert.True(FifabotStart.b_StopBot);
+                string log = File.ReadAllText(Directory.GetFiles(Path.Combine(bot.Dir, "Logs")).Single());
+                Assert.Single(Regex.Matches(log, "The second half of the overtime has started."));
+                Assert.Single(Regex.Matches(log, "The penalty shootout has started."));
+                Assert.Contains("The match has ended after shootouts.", log);
                 string[] demo = File.ReadAllLines(Directory.GetFiles(Path.Combine(bot.Dir, "Demos"), "d_Host_vs_Client_*.demo").Single());
                 Assert.Equal("300,Host,Client,1,0,2,1", demo[0]);
                 string[] last = demo.Last().Split(',');

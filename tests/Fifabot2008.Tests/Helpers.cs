@@ -228,7 +228,7 @@ namespace Fifabot2008.Tests
         public readonly Dialogs Dialogs = new Dialogs();
         public readonly IrcWatcher Watcher;
         public readonly Game Game = new Game();
-        public readonly FifabotStart Form = new FifabotStart();
+        public readonly FifabotStart Form;
         public readonly FifaSpeicherstellen SP;
         public readonly string Channel;
 
@@ -243,11 +243,12 @@ namespace Fifabot2008.Tests
             SP = new FifaSpeicherstellen((FifaSpeicherstellen.FifaVersion)Enum.Parse(typeof(FifaSpeicherstellen.FifaVersion), edition));
             Zeit.b_startsay = false;
 
+            // Made after AppPath is set, so its Template field points at the copied template.
+            Form = new FifabotStart();
             Form.Show();
             string[,] fields = { { "tb_server", "127.0.0.1" }, { "tb_port", TestEnv.IrcPort.ToString() }, { "tb_botname", "Fifabot08" },
                                  { "tb_realname", "Fifabot Test" }, { "tb_channel", channel }, { "tb_channelpw", password },
-                                 { "tb_host", "Host" }, { "tb_client", "Client" }, { "tb_matchtype", "Friendly" },
-                                 { "tb_template", Path.Combine(Dir, "Data", "Templates", "Default.tpl") } };
+                                 { "tb_host", "Host" }, { "tb_client", "Client" }, { "tb_matchtype", "Friendly" } };
             for (int i = 0; i < fields.GetLength(0); i++)
                 TestEnv.Find<TextBox>(Form, fields[i, 0]).Text = fields[i, 1];
             TestEnv.Find<ComboBox>(Form, "combo_version").SelectedItem = edition;
@@ -277,7 +278,7 @@ namespace Fifabot2008.Tests
 
         public void Dispose()
         {
-            if (!PanelEnabled)
+            if (!Form.IsDisposed && !PanelEnabled)
                 Click("b_stop");
             // The reader thread ends after leaving the channel and saying so.
             Dialogs.Saw("Bot has been stopped");

@@ -45,6 +45,9 @@ namespace Fifabot2008
         {
             InitializeComponent();
             combo_version.SelectedIndex = 0;
+            // Relative paths with backslashes are not found under Mono, so the shipped template is
+            // named from the program's folder like every other Data file.
+            tb_template.Text = Program.AppPath + "\\Data\\Templates\\Default.tpl";
         }
 
         /// <summary>
@@ -157,6 +160,16 @@ namespace Fifabot2008
         {
             b_StopBot = true;
             StopBot();
+        }
+
+        /// <summary>
+        /// Closing the window stops the bot as the Stop button does; Program.Main then ends the
+        /// process, whose IRC and reader threads would keep it alive.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            b_stop_Click(this, e);
+            base.OnFormClosed(e);
         }
 
         /// <summary>

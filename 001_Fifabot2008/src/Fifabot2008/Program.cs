@@ -24,6 +24,8 @@ namespace Fifabot2008
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FifabotStart());
+            // The IRC and reader threads are foreground threads and would keep the process alive.
+            Environment.Exit(0);
         }
     }
 }

@@ -803,7 +803,7 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Loggen == true)
                 {
                     FifabotStart.myLog.LogLine(AusgabeVariablen.Host + " " + AusgabeVariablen.Team_HeimName + " " + AusgabeVariablen.Tore_Heim + ":" + AusgabeVariablen.Tore_Ausw + " " + AusgabeVariablen.Team_AuswName + " " + AusgabeVariablen.Client);
-                    FifabotStart.myLog.LogLine("The second half of the overtime has started.");
+                    FifabotStart.myLog.LogLine("The penalty shootout has started.");
                 }
 
                 b_Elferschiessen = true;
