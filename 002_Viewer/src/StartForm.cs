@@ -48,19 +48,22 @@ namespace Viewer
             {
                 try
                 {
-                    StreamReader log = new StreamReader(s_AppPath + "VSettings.dst");
-                    // File format: width, height, then "true" for sound on. Any other third line
-                    // turns sound off. Convert.ToInt16 throws on text or values over 32767, and
-                    // the catch keeps the values read so far.
-                    i_WindowWidth = Convert.ToInt16(log.ReadLine());
-                    i_WindowHigh = Convert.ToInt16(log.ReadLine());
-                    string sound = log.ReadLine();
-                    if (sound == "true")
-                        b_mySound = true;
-                    else
-                        b_mySound = false;
+                    // The using block closes the file also when a line cannot be read.
+                    using (StreamReader log = new StreamReader(s_AppPath + "VSettings.dst"))
+                    {
+                        // File format: width, height, then "true" for sound on. Any other third
+                        // line turns sound off. Convert.ToInt16 throws on text or values over
+                        // 32767, and the catch keeps the values read so far.
+                        i_WindowWidth = Convert.ToInt16(log.ReadLine());
+                        i_WindowHigh = Convert.ToInt16(log.ReadLine());
+                        string sound = log.ReadLine();
+                        if (sound == "true")
+                            b_mySound = true;
+                        else
+                            b_mySound = false;
 
-                    log.Close();
+                        log.Close();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -70,13 +73,21 @@ namespace Viewer
             else
             {
                 // The defaults written here match the field defaults of 800 by 600 with sound on.
-                StreamWriter log = new StreamWriter(s_AppPath + "VSettings.dst");
-                log.WriteLine("800");
-                log.WriteLine("600");
-                log.WriteLine("true");
+                // In a folder the user cannot write to, the Viewer starts with them unsaved.
+                try
+                {
+                    StreamWriter log = new StreamWriter(s_AppPath + "VSettings.dst");
+                    log.WriteLine("800");
+                    log.WriteLine("600");
+                    log.WriteLine("true");
 
-                log.Flush();
-                log.Close();
+                    log.Flush();
+                    log.Close();
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show("There was a problem while saving the settings to file!\nReason: " + e.Message, "Error!");
+                }
             }
 
             InitializeComponent();

@@ -1,7 +1,7 @@
 // Stand-in for Managed DirectX 1.1 Direct3D: a plain stand-in that renders nothing. The Device
 // keeps its state and records each draw with the world transform it was drawn with; with
 // MDX_TRACE=1 every frame whose draws changed is printed. Meshes and textures are read from
-// their files, which must exist.
+// their files, which must exist; a disposed mesh or texture cannot be drawn.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,7 +22,7 @@ namespace Microsoft.DirectX.Direct3D
     public enum PrimitiveType { PointList = 1, LineList = 2, TriangleList = 4 }
     [Flags] public enum VertexFormats { None = 0, Position = 2, Normal = 16, Texture1 = 256 }
     public enum ColorSource { Material = 0, Color1 = 1 }
-    public enum Blend { SourceAlpha = 5, DestinationColor = 9 }
+    public enum Blend { SourceAlpha = 5, InverseSourceAlpha = 6, DestinationColor = 9 }
     [Flags] public enum MeshFlags { Managed = 0x220 }
 
     public class PresentParameters
@@ -85,11 +85,14 @@ namespace Microsoft.DirectX.Direct3D
         public Matrix World = Matrix.Identity, View = Matrix.Identity, Projection = Matrix.Identity;
     }
 
-    public class Texture
+    public class Texture : IDisposable
     {
         public readonly string FileName;
+        public bool Disposed;
 
         public Texture(string fileName) { FileName = fileName; }
+
+        public void Dispose() { Disposed = true; }
     }
 
     public static class TextureLoader
@@ -144,7 +147,12 @@ namespace Microsoft.DirectX.Direct3D
             RenderWindow = renderWindow;
         }
 
-        public void SetTexture(int stage, Texture texture) { textures[stage] = texture; }
+        public void SetTexture(int stage, Texture texture)
+        {
+            if (texture != null && texture.Disposed)
+                throw new ObjectDisposedException(texture.FileName);
+            textures[stage] = texture;
+        }
 
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil) { }
 
@@ -179,10 +187,11 @@ namespace Microsoft.DirectX.Direct3D
         }
     }
 
-    public class Mesh
+    public class Mesh : IDisposable
     {
         readonly Device device;
         readonly string name;
+        bool disposed;
 
         Mesh(Device device, string fileName) { this.device = device; name = Path.GetFileName(fileName); }
 
@@ -213,7 +222,11 @@ namespace Microsoft.DirectX.Direct3D
 
         public void DrawSubset(int attributeID)
         {
+            if (disposed)
+                throw new ObjectDisposedException(name);
             device.Record("mesh " + name + " subset " + attributeID);
         }
+
+        public void Dispose() { disposed = true; }
     }
 }

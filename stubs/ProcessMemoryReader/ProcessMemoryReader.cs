@@ -13,14 +13,31 @@ namespace ProcessMemoryReaderLib
         /// </summary>
         public Process ReadProcess;
 
-        private string memPath;
+        private FileStream mem;
 
         /// <summary>
-        /// Remembers the memory file of ReadProcess; each read opens it anew.
+        /// Opens the memory file of ReadProcess, the handle every read uses until CloseHandle. Like
+        /// the Windows call, a process that has gone gives no handle instead of an exception.
         /// </summary>
         public void OpenProcess()
         {
-            memPath = "/proc/" + ReadProcess.Id + "/mem";
+            try
+            {
+                mem = new FileStream("/proc/" + ReadProcess.Id + "/mem", FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+            }
+            catch (Exception)
+            {
+                mem = null;
+            }
+        }
+
+        /// <summary>
+        /// Closes the handle that OpenProcess opened.
+        /// </summary>
+        public void CloseHandle()
+        {
+            if (mem != null)
+                mem.Close();
         }
 
         /// <summary>
@@ -33,13 +50,10 @@ namespace ProcessMemoryReaderLib
             bytesRead = 0;
             try
             {
-                using (FileStream mem = new FileStream(memPath, FileMode.Open, FileAccess.Read))
-                {
-                    mem.Seek(MemoryAddress.ToInt64(), SeekOrigin.Begin);
-                    int n;
-                    while (bytesRead < buffer.Length && (n = mem.Read(buffer, bytesRead, buffer.Length - bytesRead)) > 0)
-                        bytesRead += n;
-                }
+                mem.Seek(MemoryAddress.ToInt64(), SeekOrigin.Begin);
+                int n;
+                while (bytesRead < buffer.Length && (n = mem.Read(buffer, bytesRead, buffer.Length - bytesRead)) > 0)
+                    bytesRead += n;
             }
             catch (Exception)
             {

@@ -41,7 +41,7 @@ namespace Fifabot2008.Tests
             }
         }
 
-        static void Kickoff(BotSession bot)
+        static void Kickoff(BotSession bot, bool streaming = true)
         {
             bot.Game.Set(bot.SP.SP_HeimTeam, 1);
             bot.Game.Set(bot.SP.SP_AuswTeam, 2);
@@ -54,7 +54,10 @@ namespace Fifabot2008.Tests
                 bot.Game.Set((int)typeof(FifaSpeicherstellen).GetField("SP_Spieler_Ausw" + i).GetValue(bot.SP), 12 - i);
             }
             bot.Start();
-            bot.Watcher.Expect("is watching Host vs Client (Friendly)");
+            if (streaming)
+                bot.Watcher.Expect("is watching " + AusgabeVariablen.Host + " vs Client (Friendly)");
+            else
+                Assert.True(TestEnv.WaitUntil(() => bot.Log().Contains("The Match will begin soon.")));
             bot.Clock(50, 1);
         }
 
@@ -144,6 +147,9 @@ namespace Fifabot2008.Tests
                 bot.Game.Set(bot.SP.SP_EckenAusw, 1);
                 bot.Watcher.Expect("Corner for Away United.");
                 Assert.Empty(bot.Watcher.Since("offside"));
+                // Each reader closes the handle it opened on the game, so at most the two reading
+                // threads hold one each.
+                Assert.InRange(bot.Game.OpenHandles(), 0, 2);
 
                 bot.Clock(5400, 0);
                 bot.Watcher.Expect("Full time: FC Home 1:0 Away United");
@@ -165,7 +171,7 @@ namespace Fifabot2008.Tests
         [Fact]
         public void Overtime_Shootout_AndClosingTheWindowWritesTheLogAndTheDemoForTheViewer()
         {
-            using (BotSession bot = new BotSession("#shootout", new[] { "Streaming", "Logging", "Demo", ":::200" }, edition: "EADL"))
+            using (BotSession bot = new BotSession("#shootout", new[] { "Streaming", "Logging", "Demo", ":::200" }, edition: "EADL", host: "Host:1?"))
             {
                 Kickoff(bot);
                 bot.Watcher.Expect("00:50 Kick-off!");
@@ -189,16 +195,42 @@ namespace Fifabot2008.Tests
 
                 bot.Form.Close();
                 Assert.True(FifabotStart.b_StopBot);
-                string log = File.ReadAllText(Directory.GetFiles(Path.Combine(bot.Dir, "Logs")).Single());
+                // A colon and a question mark cannot stand in a Windows file name.
+                string log = File.ReadAllText(Directory.GetFiles(Path.Combine(bot.Dir, "Logs"), "l_Host_1__vs_Client_*.log").Single());
                 Assert.Single(Regex.Matches(log, "The second half of the overtime has started."));
                 Assert.Single(Regex.Matches(log, "The penalty shootout has started."));
                 Assert.Contains("The match has ended after shootouts.", log);
-                string[] demo = File.ReadAllLines(Directory.GetFiles(Path.Combine(bot.Dir, "Demos"), "d_Host_vs_Client_*.demo").Single());
+                string[] demo = File.ReadAllLines(Directory.GetFiles(Path.Combine(bot.Dir, "Demos"), "d_Host_1__vs_Client_*.demo").Single());
                 Assert.Equal("300,Host,Client,1,0,2,1", demo[0]);
                 string[] last = demo.Last().Split(',');
                 Assert.Equal(51, last.Length);
                 Assert.Equal(new[] { "7200", "0", "0", "12", "0", "0", "-2800" }, last.Take(7).ToArray());
                 Assert.Equal("1900", last[49]);
+            }
+        }
+
+        [Fact]
+        public void LoggingAlone_LogsThisMatchsLineups_AndEachSubstitutionOnce()
+        {
+            // As after a fresh start: no line-up is known before the kick-off.
+            foreach (System.Reflection.FieldInfo f in typeof(AusgabeVariablen).GetFields().Where(f => Regex.IsMatch(f.Name, @"^Spieler_(Heim|Ausw)\d+$")))
+                f.SetValue(null, null);
+            using (BotSession bot = new BotSession("#logonly", new[] { "Lineups", "Player changes", "Logging", ":::200" }))
+            {
+                Kickoff(bot, streaming: false);
+                Assert.True(TestEnv.WaitUntil(() => bot.Log().Contains("The match is started.")));
+                bot.Game.Set(bot.SP.SP_Spieler_Heim11, 9);
+                Assert.True(TestEnv.WaitUntil(() => bot.Log().Contains("hometeam replaces Sven Captain with Tom Sub!!!!")));
+                bot.Clock(2700, 1);
+                bot.Clock(2750, 1);
+                Assert.True(TestEnv.WaitUntil(() => bot.Log().Contains("The second half has started.")));
+
+                bot.Click("b_stop");
+                Assert.True(bot.Dialogs.Saw("Bot has been stopped!"));
+                string log = bot.Log();
+                Assert.Contains("Home players || keeper: Oliver Keeper || player1: Tim Back", log);
+                Assert.Contains("Away players || keeper: Sven Captain", log);
+                Assert.Single(Regex.Matches(log, "replaces"));
             }
         }
 

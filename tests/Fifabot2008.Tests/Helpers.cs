@@ -193,6 +193,17 @@ namespace Fifabot2008.Tests
             Assert.Equal("ok", p.StandardOutput.ReadLine());
         }
 
+        /// <summary>
+        /// How many handles on the game's memory this test process holds open.
+        /// </summary>
+        public int OpenHandles()
+        {
+            ProcessStartInfo find = new ProcessStartInfo("find", "/proc/" + Process.GetCurrentProcess().Id + "/fd -lname /proc/" + p.Id + "/mem")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process f = Process.Start(find))
+                return f.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        }
+
         public void Dispose()
         {
             if (!p.HasExited) { p.StandardInput.Close(); p.WaitForExit(5000); }
@@ -232,7 +243,7 @@ namespace Fifabot2008.Tests
         public readonly FifaSpeicherstellen SP;
         public readonly string Channel;
 
-        public BotSession(string channel, string[] settings, string edition = "DVD", string password = "", string watcherNick = null)
+        public BotSession(string channel, string[] settings, string edition = "DVD", string password = "", string watcherNick = null, string host = "Host")
         {
             Channel = channel;
             Dir = TestEnv.NewAppPath();
@@ -248,7 +259,7 @@ namespace Fifabot2008.Tests
             Form.Show();
             string[,] fields = { { "tb_server", "127.0.0.1" }, { "tb_port", TestEnv.IrcPort.ToString() }, { "tb_botname", "Fifabot08" },
                                  { "tb_realname", "Fifabot Test" }, { "tb_channel", channel }, { "tb_channelpw", password },
-                                 { "tb_host", "Host" }, { "tb_client", "Client" }, { "tb_matchtype", "Friendly" } };
+                                 { "tb_host", host }, { "tb_client", "Client" }, { "tb_matchtype", "Friendly" } };
             for (int i = 0; i < fields.GetLength(0); i++)
                 TestEnv.Find<TextBox>(Form, fields[i, 0]).Text = fields[i, 1];
             TestEnv.Find<ComboBox>(Form, "combo_version").SelectedItem = edition;
@@ -261,6 +272,17 @@ namespace Fifabot2008.Tests
         }
 
         public void Click(string name) { TestEnv.Find<Button>(Form, name).PerformClick(); }
+
+        /// <summary>
+        /// The match log as written so far; the bot keeps it open while it runs.
+        /// </summary>
+        public string Log()
+        {
+            string[] files = Directory.Exists(Path.Combine(Dir, "Logs")) ? Directory.GetFiles(Path.Combine(Dir, "Logs")) : new string[0];
+            if (files.Length == 0) return "";
+            using (StreamReader r = new StreamReader(new FileStream(files.Single(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return r.ReadToEnd();
+        }
 
         /// <summary>
         /// Mono disables every window while a message box is open, so this waits for them to close.

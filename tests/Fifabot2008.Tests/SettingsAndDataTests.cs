@@ -96,6 +96,15 @@ namespace Fifabot2008.Tests
             TemplateReader tpl = new TemplateReader(Path.Combine(dir, "empty.tpl"));
             Assert.False(tpl.Read());
             Assert.False(tpl.LoadedTemplate);
+
+            // A section left out entirely, whose offside events would find no text.
+            string noOffside = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Path.Combine(dir, "Data", "Templates", "Default.tpl")),
+                                                                            "-HomeOffside-[^-]*-END-", "");
+            File.WriteAllText(Path.Combine(dir, "nooffside.tpl"), noOffside);
+            Assert.DoesNotContain("HomeOffside", noOffside);
+            tpl = new TemplateReader(Path.Combine(dir, "nooffside.tpl"));
+            Assert.False(tpl.Read());
+            Assert.False(tpl.LoadedTemplate);
         }
 
         [Fact]

@@ -51,15 +51,15 @@ namespace Fifabot2008
         }
 
         /// <summary>
-        /// Sends one non-empty variant of slots 0 to 8, filled in, to the first channel.
+        /// Sends one non-empty variant of slots 0 to 9, filled in, to the first channel.
         /// </summary>
         public static void SendTemplate(string[] Templates)
         {
             Random r = new Random();
-            int i_Template = r.Next(0, 9);
+            int i_Template = r.Next(0, 10);
             while (Templates[i_Template] == "")
             {
-                i_Template = r.Next(0, 9);
+                i_Template = r.Next(0, 10);
                 Application.DoEvents();
             }
             myIrcKlasse.myConnection.myRFC.SendMessage(IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(Templates[i_Template]));
@@ -197,12 +197,13 @@ namespace Fifabot2008
                 Directory.CreateDirectory(Program.AppPath + @"\Demos");
 
             string host = AusgabeVariablen.Host, client = AusgabeVariablen.Client;
-            foreach (char c in "|`´\"°$§#/\\&*'<>")
+            foreach (char c in "|`´\"°$§#/\\&*'<>:?")
             {
                 host = host.Replace(c, '_');
                 client = client.Replace(c, '_');
             }
-            File.WriteAllLines(Program.AppPath + @"\Demos\d_" + host + "_vs_" + client + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + ".demo", Demo.Fifa08Demo.ToArray());
+            DateTime now = DateTime.Now;
+            File.WriteAllLines(Program.AppPath + @"\Demos\d_" + host + "_vs_" + client + "_" + now.Hour + "_" + now.Minute + "_" + now.Second + ".demo", Demo.Fifa08Demo.ToArray());
         }
 
         private void timer_panel_Tick(object sender, EventArgs e)
@@ -244,6 +245,7 @@ namespace Fifabot2008
             int readBytes;
             int x = BitConverter.ToInt32(myReader.ReadProcessMemory((IntPtr)FifaSP.SP_AuflösungX, 4, out readBytes), 0);
             int y = BitConverter.ToInt32(myReader.ReadProcessMemory((IntPtr)FifaSP.SP_AuflösungY, 4, out readBytes), 0);
+            myReader.CloseHandle();
 
             Bitmap pic = new Bitmap(x, y);
             Graphics g = Graphics.FromImage(pic);

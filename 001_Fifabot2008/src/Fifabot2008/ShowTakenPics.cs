@@ -45,6 +45,7 @@ namespace Fifabot2008
             Bitmap img = new Bitmap(Convert.ToInt32(Pics[0].Width / 1.5), Convert.ToInt32(Pics[0].Height / 1.5));
             Graphics g = Graphics.FromImage(img);
             g.DrawImage(Pics[0], 0, 0, Convert.ToInt32(Pics[0].Width / 1.5), Convert.ToInt32(Pics[0].Height / 1.5));
+            g.Dispose();
 
             pic_preview.Height = img.Height;
             pic_preview.Image = img;
@@ -66,9 +67,13 @@ namespace Fifabot2008
                 Bitmap img = new Bitmap(Convert.ToInt32(myPics[PicCounter].Width / 1.5), Convert.ToInt32(myPics[PicCounter].Height / 1.5));
                 Graphics g = Graphics.FromImage(img);
                 g.DrawImage(myPics[PicCounter], 0, 0, Convert.ToInt32(myPics[PicCounter].Width / 1.5), Convert.ToInt32(myPics[PicCounter].Height / 1.5));
+                g.Dispose();
 
+                // The preview shown so far is released once the new one is in place.
+                Image shown = pic_preview.Image;
                 pic_preview.Height = img.Height;
                 pic_preview.Image = img;
+                shown.Dispose();
             }
         }
 
@@ -87,9 +92,13 @@ namespace Fifabot2008
                 Bitmap img = new Bitmap(Convert.ToInt32(myPics[PicCounter].Width / 1.5), Convert.ToInt32(myPics[PicCounter].Height / 1.5));
                 Graphics g = Graphics.FromImage(img);
                 g.DrawImage(myPics[PicCounter], 0, 0, Convert.ToInt32(myPics[PicCounter].Width / 1.5), Convert.ToInt32(myPics[PicCounter].Height / 1.5));
+                g.Dispose();
 
+                // The preview shown so far is released once the new one is in place.
+                Image shown = pic_preview.Image;
                 pic_preview.Height = img.Height;
                 pic_preview.Image = img;
+                shown.Dispose();
             }
         }
 

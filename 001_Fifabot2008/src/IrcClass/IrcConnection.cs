@@ -57,14 +57,14 @@ namespace IrcClass
                 IrcKlasse.IrcReader = new StreamReader(IrcKlasse.IrcCon.GetStream(), Encoding.Default);
                 IrcKlasse.IrcWriter = new StreamWriter(IrcKlasse.IrcCon.GetStream(), Encoding.Default);
 
+                ///Change the connection-boolean variable
+                // Set before the read loop starts, so a stream the server closes at once still
+                // ends with the flag cleared by the loop.
+                IrcSettings.isConnected = true;
+
                 ///Start the Thread for the readloop
                 Thread myThr = new Thread(new ThreadStart(ReadLines));
-                // The read loop starts before the flag is set, so it can already be handling
-                // server lines while Connect finishes.
                 myThr.Start();
-
-                ///Change the connection-boolean variable
-                IrcSettings.isConnected = true;
 
                 ///Start the Ping-Sender Thread
                 Thread myThrPingsender = new Thread(new ThreadStart(myRFC.IrcPingsender));
@@ -135,12 +135,13 @@ namespace IrcClass
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                //Stream will be closed
+                Console.WriteLine("Error occurred! Message: " + ex.Message);
             }
-            // Reached on a normal close or on any exception, so a later Connect can open a new
-            // connection.
+            // Reached on a normal close or on any exception: the connection is closed, so a later
+            // Connect can open a new one.
+            IrcKlasse.IrcCon.Close();
             IrcSettings.isConnected = false;
 
         }

@@ -27,7 +27,13 @@ namespace Viewer.Engine.Meshs
 
         public void Freigeben()
         {
-
+            // The mesh and its textures hold device memory, which Dispose gives back.
+            if (mesh != null)
+                mesh.Dispose();
+            if (MeshTexturen != null)
+                foreach (Texture t in MeshTexturen)
+                    if (t != null)
+                        t.Dispose();
             mesh = null;
 
             MeshMaterialien = null;
@@ -57,9 +63,9 @@ namespace Viewer.Engine.Meshs
                     StartForm.device.RenderState.DiffuseMaterialSource = ColorSource.Material;
                     StartForm.device.RenderState.AlphaBlendEnable = true;
                     StartForm.device.RenderState.SourceBlend = Blend.SourceAlpha;
-                    // Result is source times its alpha plus destination times destination colour,
-                    // so see-through parts also tint what lies behind them.
-                    StartForm.device.RenderState.DestinationBlend = Blend.DestinationColor;
+                    // Result is source times its alpha plus destination times one minus that alpha,
+                    // so what lies behind shows through as much as the part is see-through.
+                    StartForm.device.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
 
                     mesh.DrawSubset(i);
 
@@ -86,6 +92,9 @@ namespace Viewer.Engine.Meshs
             }
 
             ExtendedMaterial[] tempMaterialien = null;
+            // The geometry loaded before is released before it is replaced.
+            if (mesh != null)
+                mesh.Dispose();
             mesh = Microsoft.DirectX.Direct3D.Mesh.FromFile(Variablen.s_AppPath + DateiName, MeshFlags.Managed, StartForm.device, out tempMaterialien);
             mesh.ComputeNormals();
 

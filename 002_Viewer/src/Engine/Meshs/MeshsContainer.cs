@@ -47,8 +47,8 @@ namespace Viewer.Engine.Meshs
                 }
             }
 
-            // An unknown name also falls back to the first mesh instead of returning null.
-            return MeshListe[0];
+            // An unknown name gives null.
+            return null;
         }
 
 
@@ -75,7 +75,8 @@ namespace Viewer.Engine.Meshs
                 return;
             }
 
-            for (int i = 0; i < MeshListe.Count; i++)
+            // Backwards, so a removal does not skip the entry that moves into its place.
+            for (int i = MeshListe.Count - 1; i >= 0; i--)
             {
                 if (MeshListe[i].DateiName == DateiName)
                 {

@@ -229,6 +229,9 @@ namespace Viewer.Engine.World
             // This material stays on the device for the pitch until a mesh sets its own.
             StartForm.device.Material = material;
 
+            // A texture loaded by an earlier call is released before it is replaced.
+            if (tex_Spielfed != null)
+                tex_Spielfed.Dispose();
             tex_Spielfed = TextureLoader.FromFile(StartForm.device, Variablen.s_AppPath + "Data/Textures/Rasen.png");
         }
     }

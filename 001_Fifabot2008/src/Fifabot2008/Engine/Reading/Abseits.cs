@@ -59,6 +59,7 @@ namespace Fifabot2008.Engine.Reading
             buffer = reader.ReadProcessMemory((IntPtr)FifaSP.SP_AbseitsAusw, 4, out readBytes);
             i_AuswAbseits = BitConverter.ToInt32(buffer, 0);
             AusgabeVariablen.Abseits_Ausw = i_AuswAbseits.ToString();
+            reader.CloseHandle();
 
             // Any change counts as one event, including a drop back to a lower value at the start
             // of a new match.
@@ -67,12 +68,12 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    // Next(0, 9) picks slots 0 to 8 only. At least one of those slots must be
-                    // non-empty, or this loop does not end.
-                    int i_Template = r.Next(0, 9);
+                    // Next(0, 10) picks slots 0 to 9. A loaded template has slot 0 filled, so
+                    // this loop ends.
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomeOffside[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         // Keeps the window responsive while the loop retries.
                         Application.DoEvents();
                     }
@@ -93,10 +94,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    int i_Template = r.Next(0, 9);
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayOffside[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayOffside[i_Template]));

@@ -305,6 +305,7 @@ IngameZeit, HeimTore, AuswTore, BallX, BallY, BallZ, HeimSpieler1X, HeimSpieler2
 
                     );
             }
+            PMR.CloseHandle();
         }
 
         

@@ -52,6 +52,7 @@ namespace Fifabot2008.Engine.Reading
             buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_EckenAusw, 4, out readBytes);
             i_AuswEcken = BitConverter.ToInt32(buffer, 0);
             AusgabeVariablen.Ecken_Ausw = i_AuswEcken.ToString();
+            myReader.CloseHandle();
 
             Random rand;
             int randr;
@@ -63,10 +64,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    // The index is 0 to 8. The loop redraws until the chosen template is
+                    // The index is 0 to 9. The loop redraws until the chosen template is
                     // non-empty.
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_HomeCorner[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_HomeCorner[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomeCorner[randr]));
                 }
                     
@@ -89,8 +90,8 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_AwayCorner[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_AwayCorner[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayCorner[randr]));
                 }
                     

@@ -90,7 +90,10 @@ namespace Fifabot2008.Engine.Reading
             // Shootout goals are read only while the game's shootout flag is 1.
             buffer = reader.ReadProcessMemory((IntPtr)FifaSP.SP_Elferschiessen, 4, out readBytes);
             if (BitConverter.ToInt32(buffer, 0) != 1)
+            {
+                reader.CloseHandle();
                 return;
+            }
 
             if (b_WasShootout == false)
             {
@@ -131,6 +134,7 @@ namespace Fifabot2008.Engine.Reading
 
                 i_AuswElferToreDavor = i_AuswElferTore;
             }
+            reader.CloseHandle();
         }
         #endregion
 

@@ -43,6 +43,7 @@ namespace Fifabot2008.Engine.Reading
 
             buffer = reader.ReadProcessMemory((IntPtr)FifaSP.SP_AuswFormation, 4, out readBytes);
             string s_AuswFormation = myDB.GetFormation(BitConverter.ToInt32(buffer, 0).ToString());
+            reader.CloseHandle();
 
             if (s_HeimFormation != AusgabeVariablen.Team_HeimAufstellung)
             {

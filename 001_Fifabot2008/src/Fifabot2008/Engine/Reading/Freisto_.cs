@@ -59,6 +59,7 @@ namespace Fifabot2008.Engine.Reading
             buffer = reader.ReadProcessMemory((IntPtr)FifaSP.SP_FreistoßAusw, 4, out readBytes);
             i_AuswFreistoß = BitConverter.ToInt32(buffer, 0);
             AusgabeVariablen.Freistoss_Ausw = i_AuswFreistoß.ToString();
+            reader.CloseHandle();
 
             // Any change counts as one free kick, including a reset.
             if (i_HeimFreistoß != i_HeimFreistoßDavor)
@@ -66,12 +67,12 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    // Uses the foul templates, slots 0 to 8. At least one must be non-empty, or
-                    // this loop does not end.
-                    int i_Template = r.Next(0, 9);
+                    // Uses the foul templates, slots 0 to 9. A loaded template has slot 0 filled,
+                    // so this loop ends.
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomeFouls[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         Application.DoEvents();
                     }
                     // Sent only to the first configured channel.
@@ -93,10 +94,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    int i_Template = r.Next(0, 9);
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayFouls[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayFouls[i_Template]));

@@ -67,6 +67,7 @@ namespace Fifabot2008.Engine.Reading
 
             buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_RotAusw, 4, out readBytes);
             i_AuswRot = BitConverter.ToInt32(buffer, 0);
+            myReader.CloseHandle();
 
 
             //
@@ -89,10 +90,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    // Next(0, 9) excludes 9, so the index is 0 to 8. The loop redraws until it
+                    // Next(0, 10) excludes 10, so the index is 0 to 9. The loop redraws until it
                     // lands on a non-empty template slot.
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_HomeYellowCard[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_HomeYellowCard[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     // The message goes only to the first configured channel.
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomeYellowCard[randr]));
                 }
@@ -115,8 +116,8 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_HomeRedCard[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_HomeRedCard[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomeRedCard[randr]));
                 }
 
@@ -139,8 +140,8 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_AwayYellowCard[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_AwayYellowCard[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayYellowCard[randr]));
                 }
 
@@ -161,8 +162,8 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     rand = new Random();
-                    randr = rand.Next(0, 9);
-                    while (FifabotStart.myTPL.TPL_AwayRedCard[randr] == "") { randr = rand.Next(0, 9); Application.DoEvents(); }
+                    randr = rand.Next(0, 10);
+                    while (FifabotStart.myTPL.TPL_AwayRedCard[randr] == "") { randr = rand.Next(0, 10); Application.DoEvents(); }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayRedCard[randr]));
                 }
 

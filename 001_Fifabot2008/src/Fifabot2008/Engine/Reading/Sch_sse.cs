@@ -73,6 +73,7 @@ namespace Fifabot2008.Engine.Reading
             buffer = pmr.ReadProcessMemory((IntPtr)FifaSP.SP_TorSchüsseAusw, 4, out readBytes);
             i_AuswTorSchüsse = BitConverter.ToInt32(buffer, 0);
             AusgabeVariablen.TorSchuss_Ausw = i_AuswTorSchüsse.ToString();
+            pmr.CloseHandle();
 
             // Shots on target are checked before total shots. That order matters for the increment
             // further down.
@@ -81,13 +82,13 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     Random r = new Random();
-                    // Next(0, 9) returns 0 to 8, so template slot 9 is never chosen. If all of
-                    // slots 0 to 8 are empty, this loop never ends. DoEvents keeps the form
-                    // responsive while it spins.
-                    int z = r.Next(0, 9);
+                    // Next(0, 10) returns 0 to 9, any template slot. A loaded template has slot 0
+                    // filled, so this loop ends. DoEvents keeps the form responsive while it
+                    // spins.
+                    int z = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayTargetShoot[z] == "")
                     {
-                        z = r.Next(0, 9);
+                        z = r.Next(0, 10);
                         Application.DoEvents();
                     }
 
@@ -109,10 +110,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     Random r = new Random();
-                    int z = r.Next(0, 9);
+                    int z = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomeTargetShoot[z] == "")
                     {
-                        z = r.Next(0, 9);
+                        z = r.Next(0, 10);
                         Application.DoEvents();
                     }
 
@@ -131,10 +132,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     Random r = new Random();
-                    int z = r.Next(0, 9);
+                    int z = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayShoot[z] == "")
                     {
-                        z = r.Next(0, 9);
+                        z = r.Next(0, 10);
                         Application.DoEvents();
                     }
 
@@ -150,10 +151,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream)
                 {
                     Random r = new Random(); 
-                    int z = r.Next(0, 9);
+                    int z = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomeShoot[z] == "")
                     {
-                        z = r.Next(0, 9);
+                        z = r.Next(0, 10);
                         Application.DoEvents();
                     }
 
@@ -182,6 +183,7 @@ namespace Fifabot2008.Engine.Reading
 
             buffer = pmr.ReadProcessMemory((IntPtr)FifaSP.SP_BallY, 4, out readBytes);
             Single BallY = BitConverter.ToSingle(buffer, 0);
+            pmr.CloseHandle();
 
 
             if (HomeOrAway == true)

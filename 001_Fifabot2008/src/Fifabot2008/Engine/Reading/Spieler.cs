@@ -106,6 +106,7 @@ namespace Fifabot2008.Engine.Reading
             int Spieler_Ausw10 = BitConverter.ToInt32(buffer, 0);
             buffer = processMemoryReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw11, 4, out readBytes);
             int Spieler_Ausw11 = BitConverter.ToInt32(buffer, 0);
+            processMemoryReader.CloseHandle();
 
             //Heimzugriff
             if (AusgabeVariablen.Spieler_Heim1 != Spieler_Heim1.ToString())
@@ -118,26 +119,22 @@ namespace Fifabot2008.Engine.Reading
                 // For example, if the stored id is "100" and memory now holds 205, the old name
                 // comes from "100" and the new one from "205".
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim1.ToString());
-                // The stored id is written back only inside this branch. With streaming off it
-                // keeps its old value, so the same difference is found again on the next call and
-                // logged again.
+                // The new id is stored whether or not streaming is on, so this substitution is
+                // not announced or logged a second time on later calls.
+                AusgabeVariablen.Spieler_Heim1 = Spieler_Heim1.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    // Writing back the new id means this substitution is not announced a second
-                    // time on later calls while streaming is on.
-                    AusgabeVariablen.Spieler_Heim1 = Spieler_Heim1.ToString();
-
                     // A fresh Random is created for each substitution. Instances created very
                     // close together can share a time-based seed and pick the same template.
                     Random rand = new Random();
-                    // Next(0, 9) returns 0 to 8, so only the first nine entries of the template
-                    // array can ever be chosen.
-                    int rndNumber = rand.Next(0, 9);
-                    // Draws again until it picks a non-empty template, so at least one of entries
-                    // 0 to 8 must contain text for the loop to end.
+                    // Next(0, 10) returns 0 to 9, so any of the ten entries of the template
+                    // array can be chosen.
+                    int rndNumber = rand.Next(0, 10);
+                    // Draws again until it picks a non-empty template; a loaded template has entry
+                    // 0 filled, so the loop ends.
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         // Lets the Windows Forms message loop process pending events while the
                         // draw is repeated, so the window keeps responding.
                         Application.DoEvents();
@@ -159,15 +156,14 @@ namespace Fifabot2008.Engine.Reading
                 // Uses the stored id for slot 2 before the write-back below replaces it.
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim2);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim2.ToString());
+                AusgabeVariablen.Spieler_Heim2 = Spieler_Heim2.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim2 = Spieler_Heim2.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -179,15 +175,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim3);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim3.ToString());
+                AusgabeVariablen.Spieler_Heim3 = Spieler_Heim3.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim3 = Spieler_Heim3.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -199,15 +194,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim4);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim4.ToString());
+                AusgabeVariablen.Spieler_Heim4 = Spieler_Heim4.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim4 = Spieler_Heim4.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -219,15 +213,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim5);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim5.ToString());
+                AusgabeVariablen.Spieler_Heim5 = Spieler_Heim5.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim5 = Spieler_Heim5.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -239,15 +232,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim6);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim6.ToString());
+                AusgabeVariablen.Spieler_Heim6 = Spieler_Heim6.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim6 = Spieler_Heim6.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -259,15 +251,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim7);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim7.ToString());
+                AusgabeVariablen.Spieler_Heim7 = Spieler_Heim7.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim7 = Spieler_Heim7.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -279,15 +270,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim8);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim8.ToString());
+                AusgabeVariablen.Spieler_Heim8 = Spieler_Heim8.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim8 = Spieler_Heim8.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -299,15 +289,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim9);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim9.ToString());
+                AusgabeVariablen.Spieler_Heim9 = Spieler_Heim9.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim9 = Spieler_Heim9.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -319,15 +308,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim10);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim10.ToString());
+                AusgabeVariablen.Spieler_Heim10 = Spieler_Heim10.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim10 = Spieler_Heim10.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -340,15 +328,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Heim11);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Heim11.ToString());
+                AusgabeVariablen.Spieler_Heim11 = Spieler_Heim11.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Heim11 = Spieler_Heim11.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_HomePlayerChange[rndNumber]));
@@ -363,17 +350,16 @@ namespace Fifabot2008.Engine.Reading
                 // The old away name must also be read before the stored id is replaced.
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw1);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw1.ToString());
+                AusgabeVariablen.Spieler_Ausw1 = Spieler_Ausw1.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw1 = Spieler_Ausw1.ToString();
-
                     Random rand = new Random();
-                    // As with the home templates, only indices 0 to 8 are drawn, and at least one
-                    // of them must be non-empty for the loop to end.
-                    int rndNumber = rand.Next(0, 9);
+                    // As with the home templates, indices 0 to 9 are drawn until a non-empty one
+                    // turns up.
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         // Keeps the window responding while the draw is repeated.
                         Application.DoEvents();
                     }
@@ -390,15 +376,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw2);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw2.ToString());
+                AusgabeVariablen.Spieler_Ausw2 = Spieler_Ausw2.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw2 = Spieler_Ausw2.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -410,15 +395,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw3);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw3.ToString());
+                AusgabeVariablen.Spieler_Ausw3 = Spieler_Ausw3.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw3 = Spieler_Ausw3.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -430,15 +414,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw4);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw4.ToString());
+                AusgabeVariablen.Spieler_Ausw4 = Spieler_Ausw4.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw4 = Spieler_Ausw4.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -450,15 +433,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw5);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw5.ToString());
+                AusgabeVariablen.Spieler_Ausw5 = Spieler_Ausw5.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw5 = Spieler_Ausw5.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -470,15 +452,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw6);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw6.ToString());
+                AusgabeVariablen.Spieler_Ausw6 = Spieler_Ausw6.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw6 = Spieler_Ausw6.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -490,15 +471,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw7);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw7.ToString());
+                AusgabeVariablen.Spieler_Ausw7 = Spieler_Ausw7.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw7 = Spieler_Ausw7.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -510,15 +490,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw8);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw8.ToString());
+                AusgabeVariablen.Spieler_Ausw8 = Spieler_Ausw8.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw8 = Spieler_Ausw8.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -530,15 +509,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw9);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw9.ToString());
+                AusgabeVariablen.Spieler_Ausw9 = Spieler_Ausw9.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw9 = Spieler_Ausw9.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -550,15 +528,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw10);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw10.ToString());
+                AusgabeVariablen.Spieler_Ausw10 = Spieler_Ausw10.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw10 = Spieler_Ausw10.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));
@@ -571,15 +548,14 @@ namespace Fifabot2008.Engine.Reading
             {
                 AusgabeVariablen.Spieler_Alter = myDB.GetSpieler(AusgabeVariablen.Spieler_Ausw11);
                 AusgabeVariablen.Spieler_Neuer = myDB.GetSpieler(Spieler_Ausw11.ToString());
+                AusgabeVariablen.Spieler_Ausw11 = Spieler_Ausw11.ToString();
                 if (FifabotStart.b_Stream)
                 {
-                    AusgabeVariablen.Spieler_Ausw11 = Spieler_Ausw11.ToString();
-
                     Random rand = new Random();
-                    int rndNumber = rand.Next(0, 9);
+                    int rndNumber = rand.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber] == "")
                     {
-                        rndNumber = rand.Next(0, 9);
+                        rndNumber = rand.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayPlayerChange[rndNumber]));

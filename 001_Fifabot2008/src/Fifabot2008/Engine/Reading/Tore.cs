@@ -75,12 +75,11 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    // Slots 0 to 8 only. At least one must be non-empty, or this loop does not
-                    // end.
-                    int i_Template = r.Next(0, 9);
+                    // Slots 0 to 9. A loaded template has slot 0 filled, so this loop ends.
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_HomeGoal[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         Application.DoEvents();
                     }
                     // Sent to the first channel only, after the template placeholders are
@@ -107,10 +106,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random r = new Random();
-                    int i_Template = r.Next(0, 9);
+                    int i_Template = r.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AwayGoal[i_Template] == "")
                     {
-                        i_Template = r.Next(0, 9);
+                        i_Template = r.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AwayGoal[i_Template]));
@@ -123,6 +122,7 @@ namespace Fifabot2008.Engine.Reading
 
                 i_AuswTorDavor = i_AuswTor;
             }
+            reader.CloseHandle();
         }
         #endregion
     }

@@ -90,13 +90,13 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    // Random.Next(0, 9) yields 0 to 8, so slot 9 of a template array is never
-                    // chosen. The loop spins until a non-empty slot is drawn; if all nine are
-                    // empty it never ends, and DoEvents only keeps the UI responsive meanwhile.
-                    int rndNr = rnd.Next(0, 9);
+                    // Random.Next(0, 10) yields 0 to 9, every slot of a template array. The loop
+                    // spins until a non-empty slot is drawn; a loaded template has slot 0 filled,
+                    // and DoEvents keeps the UI responsive meanwhile.
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_PreMatch[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_PreMatch[rndNr]));
@@ -462,100 +462,102 @@ namespace Fifabot2008.Engine.Reading
                         FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, "\u00030,1" + "Game settings: speed " + spielsgeschwindigkeit + " || keeper " + keeperschwierigkeit + " || game " + spielschwierigkeit + " || injury " + verletztungen + " || time/half " + halbzeitanzahl);
                         Thread.Sleep(250);
                     }
+                }
 
-                    // Line-up ids are read only when streaming is on. With logging alone, the log
-                    // lines below use whatever player ids were stored earlier.
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim1, 4, out readBytes);
-                    int hSpieler1 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim1 = hSpieler1.ToString();
+                // Line-up ids are read whether or not streaming is on, so the log lines below and
+                // Spieler start from this match's players.
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim1, 4, out readBytes);
+                int hSpieler1 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim1 = hSpieler1.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim2, 4, out readBytes);
-                    int hSpieler2 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim2 = hSpieler2.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim2, 4, out readBytes);
+                int hSpieler2 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim2 = hSpieler2.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim3, 4, out readBytes);
-                    int hSpieler3 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim3 = hSpieler3.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim3, 4, out readBytes);
+                int hSpieler3 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim3 = hSpieler3.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim4, 4, out readBytes);
-                    int hSpieler4 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim4 = hSpieler4.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim4, 4, out readBytes);
+                int hSpieler4 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim4 = hSpieler4.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim5, 4, out readBytes);
-                    int hSpieler5 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim5 = hSpieler5.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim5, 4, out readBytes);
+                int hSpieler5 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim5 = hSpieler5.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim6, 4, out readBytes);
-                    int hSpieler6 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim6 = hSpieler6.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim6, 4, out readBytes);
+                int hSpieler6 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim6 = hSpieler6.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim7, 4, out readBytes);
-                    int hSpieler7 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim7 = hSpieler7.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim7, 4, out readBytes);
+                int hSpieler7 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim7 = hSpieler7.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim8, 4, out readBytes);
-                    int hSpieler8 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim8 = hSpieler8.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim8, 4, out readBytes);
+                int hSpieler8 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim8 = hSpieler8.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim9, 4, out readBytes);
-                    int hSpieler9 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim9 = hSpieler9.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim9, 4, out readBytes);
+                int hSpieler9 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim9 = hSpieler9.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim10, 4, out readBytes);
-                    int hSpieler10 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim10 = hSpieler10.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim10, 4, out readBytes);
+                int hSpieler10 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim10 = hSpieler10.ToString();
 
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim11, 4, out readBytes);
-                    int hSpieler11 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Heim11 = hSpieler11.ToString();
-
-
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw1, 4, out readBytes);
-                    int aSpieler1 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw1 = aSpieler1.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw2, 4, out readBytes);
-                    int aSpieler2 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw2 = aSpieler2.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw3, 4, out readBytes);
-                    int aSpieler3 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw3 = aSpieler3.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw4, 4, out readBytes);
-                    int aSpieler4 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw4 = aSpieler4.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw5, 4, out readBytes);
-                    int aSpieler5 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw5 = aSpieler5.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw6, 4, out readBytes);
-                    int aSpieler6 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw6 = aSpieler6.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw7, 4, out readBytes);
-                    int aSpieler7 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw7 = aSpieler7.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw8, 4, out readBytes);
-                    int aSpieler8 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw8 = aSpieler8.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw9, 4, out readBytes);
-                    int aSpieler9 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw9 = aSpieler9.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw10, 4, out readBytes);
-                    int aSpieler10 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw10 = aSpieler10.ToString();
-
-                    buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw11, 4, out readBytes);
-                    int aSpieler11 = BitConverter.ToInt32(buffer, 0);
-                    AusgabeVariablen.Spieler_Ausw11 = aSpieler11.ToString();
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Heim11, 4, out readBytes);
+                int hSpieler11 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Heim11 = hSpieler11.ToString();
 
 
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw1, 4, out readBytes);
+                int aSpieler1 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw1 = aSpieler1.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw2, 4, out readBytes);
+                int aSpieler2 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw2 = aSpieler2.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw3, 4, out readBytes);
+                int aSpieler3 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw3 = aSpieler3.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw4, 4, out readBytes);
+                int aSpieler4 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw4 = aSpieler4.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw5, 4, out readBytes);
+                int aSpieler5 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw5 = aSpieler5.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw6, 4, out readBytes);
+                int aSpieler6 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw6 = aSpieler6.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw7, 4, out readBytes);
+                int aSpieler7 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw7 = aSpieler7.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw8, 4, out readBytes);
+                int aSpieler8 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw8 = aSpieler8.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw9, 4, out readBytes);
+                int aSpieler9 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw9 = aSpieler9.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw10, 4, out readBytes);
+                int aSpieler10 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw10 = aSpieler10.ToString();
+
+                buffer = myReader.ReadProcessMemory((IntPtr)FifaSP.SP_Spieler_Ausw11, 4, out readBytes);
+                int aSpieler11 = BitConverter.ToInt32(buffer, 0);
+                AusgabeVariablen.Spieler_Ausw11 = aSpieler11.ToString();
+
+                if (FifabotStart.b_Stream == true)
+                {
                     if (FifaReader.b_Aufstellungen == true)
                     {
                         FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, "\u00030,1Home players || keeper: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim1) + " || player1: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim2) + " || player2: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim3) + " || player3: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim4) + " || player4: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim5) + " || player5: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim6) + " || player6: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim7) + " || player7: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim8) + " || player8: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim9) + " || player9: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim10) + " || player10: " + myDB.GetSpieler(AusgabeVariablen.Spieler_Heim11));
@@ -563,20 +565,20 @@ namespace Fifabot2008.Engine.Reading
                     }
 
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_GameInfo[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_GameInfo[rndNr]));
 
 
                     rnd = new Random();
-                    rndNr = rnd.Next(0, 9);
+                    rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_KickOff1Half[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_KickOff1Half[rndNr]));
@@ -608,10 +610,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_InjuryTime[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_InjuryTime[rndNr]));
@@ -629,10 +631,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_KickOff2Half[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
 
@@ -662,10 +664,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_InjuryTime[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_InjuryTime[rndNr]));
@@ -687,7 +689,7 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_AfterMatch [rndNr] == "")
                     {
                         rndNr = rnd.Next (0, 9);
@@ -727,10 +729,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_OverTime1Half[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     if (FifaReader.b_Statistik == true)
@@ -754,10 +756,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_OverTime2Half[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     if (FifaReader.b_Statistik == true)
@@ -787,10 +789,10 @@ namespace Fifabot2008.Engine.Reading
                 if (FifabotStart.b_Stream == true)
                 {
                     Random rnd = new Random();
-                    int rndNr = rnd.Next(0, 9);
+                    int rndNr = rnd.Next(0, 10);
                     while (FifabotStart.myTPL.TPL_PenaltyShootout[rndNr] == "")
                     {
-                        rndNr = rnd.Next(0, 9);
+                        rndNr = rnd.Next(0, 10);
                         Application.DoEvents();
                     }
                     if (FifaReader.b_Statistik == true)
@@ -820,10 +822,10 @@ namespace Fifabot2008.Engine.Reading
                     if (b_Elferschiessen == false)
                     {
                         Random rnd = new Random();
-                        int rndNr = rnd.Next(0, 9);
+                        int rndNr = rnd.Next(0, 10);
                         while (FifabotStart.myTPL.TPL_AfterMatch[rndNr] == "")
                         {
-                            rndNr = rnd.Next(0, 9);
+                            rndNr = rnd.Next(0, 10);
                             Application.DoEvents();
                         }
                         FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AfterMatch[rndNr]));
@@ -837,10 +839,10 @@ namespace Fifabot2008.Engine.Reading
                     else
                     {
                         Random rnd = new Random();
-                        int rndNr = rnd.Next(0, 9);
+                        int rndNr = rnd.Next(0, 10);
                         while (FifabotStart.myTPL.TPL_AfterShootout[rndNr] == "")
                         {
-                            rndNr = rnd.Next(0, 9);
+                            rndNr = rnd.Next(0, 10);
                             Application.DoEvents();
                         }
                         FifabotStart.myIrcKlasse.myConnection.myRFC.SendMessage(IrcClass.IrcSettings.myChannels[0].Channel, TemplateReader.VarErsetzten(FifabotStart.myTPL.TPL_AfterShootout[rndNr]));
@@ -879,6 +881,7 @@ namespace Fifabot2008.Engine.Reading
                 b_saidquit = false;
 
             }
+            myReader.CloseHandle();
         }
     }
 }

@@ -821,81 +821,82 @@ namespace Fifabot2008.Engine.Templates
                 // returns before any reader is opened.
                 SR.Close();
                 // Only the first slot of each section is tested. A section with key 1 filled and
-                // the other keys missing still passes. These checks return without a message box,
-                // unlike the missing-file and parse-error paths.
-                if (TPL_AfterMatch[0] == "")
+                // the other keys missing still passes; a section left out of the file leaves its
+                // slot null and fails. These checks return without a message box, unlike the
+                // missing-file and parse-error paths.
+                if (String.IsNullOrEmpty(TPL_AfterMatch[0]))
                     return false;
-                if (TPL_GameInfo[0] == "")
+                if (String.IsNullOrEmpty(TPL_GameInfo[0]))
                     return false;
-                if (TPL_InjuryTime[0] == "")
+                if (String.IsNullOrEmpty(TPL_InjuryTime[0]))
                     return false;
-                if (TPL_KickOff1Half[0] == "")
+                if (String.IsNullOrEmpty(TPL_KickOff1Half[0]))
                     return false;
-                if (TPL_KickOff2Half[0] == "")
+                if (String.IsNullOrEmpty(TPL_KickOff2Half[0]))
                     return false;
-                if (TPL_PreMatch[0] == "")
+                if (String.IsNullOrEmpty(TPL_PreMatch[0]))
                     return false;
-                if (TPL_OverTime1Half[0] == "")
+                if (String.IsNullOrEmpty(TPL_OverTime1Half[0]))
                     return false;
-                if (TPL_OverTime2Half[0] == "")
+                if (String.IsNullOrEmpty(TPL_OverTime2Half[0]))
                     return false;
-                if (TPL_PenaltyShootout[0] == "")
+                if (String.IsNullOrEmpty(TPL_PenaltyShootout[0]))
                     return false;
-                if (TPL_AfterShootout[0] == "")
+                if (String.IsNullOrEmpty(TPL_AfterShootout[0]))
                     return false;
-                if (TPL_Statistics[0] == "")
+                if (String.IsNullOrEmpty(TPL_Statistics[0]))
                     return false;
                 // TPL_TPLby is a single string, so it is tested directly rather than by slot.
-                if (TPL_TPLby == "")
+                if (String.IsNullOrEmpty(TPL_TPLby))
                     return false;
                 // Alles in der Statistik:
-                if (TPL_AwayCorner[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayCorner[0]))
                     return false;
-                if (TPL_AwayFouls[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayFouls[0]))
                     return false;
-                if (TPL_AwayGoal[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayGoal[0]))
                     return false;
-                if (TPL_AwayOffside[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayOffside[0]))
                     return false;
-                if (TPL_AwayPenalty[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayPenalty[0]))
                     return false;
-                if (TPL_AwayRedCard[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayRedCard[0]))
                     return false;
-                if (TPL_AwayShoot[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayShoot[0]))
                     return false;
-                if (TPL_AwayTargetShoot[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayTargetShoot[0]))
                     return false;
-                if (TPL_AwayYellowCard[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayYellowCard[0]))
                     return false;
-                if (TPL_AwayFormationChange[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayFormationChange[0]))
                     return false;
-                if (TPL_AwayPlayerChange[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayPlayerChange[0]))
                     return false;
-                if (TPL_AwayPenaltyGoal[0] == "")
+                if (String.IsNullOrEmpty(TPL_AwayPenaltyGoal[0]))
                     return false;
-                if (TPL_HomeCorner[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeCorner[0]))
                     return false;
-                if (TPL_HomeFouls[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeFouls[0]))
                     return false;
-                if (TPL_HomeGoal[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeGoal[0]))
                     return false;
-                if (TPL_HomeOffside[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeOffside[0]))
                     return false;
-                if (TPL_HomePenalty[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomePenalty[0]))
                     return false;
-                if (TPL_HomeRedCard[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeRedCard[0]))
                     return false;
-                if (TPL_HomeShoot[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeShoot[0]))
                     return false;
-                if (TPL_HomeTargetShoot[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeTargetShoot[0]))
                     return false;
-                if (TPL_HomeYellowCard[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeYellowCard[0]))
                     return false;
-                if (TPL_HomeFormationChange[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomeFormationChange[0]))
                     return false;
-                if (TPL_HomePlayerChange[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomePlayerChange[0]))
                     return false;
-                if (TPL_HomePenaltyGoal[0] == "")
+                if (String.IsNullOrEmpty(TPL_HomePenaltyGoal[0]))
                     return false;
 
                 // Es wird ab hier so getan, dass vorher schon alles gut geklappt hat, für die weitere Arbeit.

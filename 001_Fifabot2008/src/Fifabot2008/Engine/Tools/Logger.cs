@@ -44,6 +44,8 @@ namespace Fifabot2008.Engine.Tools
             host = host.Replace("'", "_");
             host = host.Replace("<", "_");
             host = host.Replace(">", "_");
+            host = host.Replace(":", "_");
+            host = host.Replace("?", "_");
 
             // Client is cleaned with the same character list as host.
             string client = Reading.AusgabeVariablen.Client.Replace("|", "_");
@@ -61,10 +63,13 @@ namespace Fifabot2008.Engine.Tools
             client = client.Replace("'", "_");
             client = client.Replace("<", "_");
             client = client.Replace(">", "_");
+            client = client.Replace(":", "_");
+            client = client.Replace("?", "_");
 
             // The name has hour, minute and second but no date, for example l_A_vs_B_9_5_7.log.
-            // The parts have no leading zeros.
-            myLogger = new StreamWriter(Program.AppPath + @"\Logs\l_" + host + "_vs_" + client + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second + ".log");
+            // The parts have no leading zeros and come from one reading of the clock.
+            DateTime now = DateTime.Now;
+            myLogger = new StreamWriter(Program.AppPath + @"\Logs\l_" + host + "_vs_" + client + "_" + now.Hour + "_" + now.Minute + "_" + now.Second + ".log");
 
             // Writes are ignored until the file is open and after CloseStream.
             Logging = true;
@@ -79,8 +84,9 @@ namespace Fifabot2008.Engine.Tools
             if (Logging)
             {
                 // The time uses the same unpadded format, for example 9:05:07 is written as
-                // "9:5:7".
-                myLogger.WriteLine(DateTime.Now.Hour + ":" + DateTime.Now.Minute + ":" + DateTime.Now.Second + " || " + Line);
+                // "9:5:7", read from the clock once.
+                DateTime now = DateTime.Now;
+                myLogger.WriteLine(now.Hour + ":" + now.Minute + ":" + now.Second + " || " + Line);
                 // Flushed on every line, so the file stays current if the program stops.
                 myLogger.Flush();
             }

@@ -295,12 +295,11 @@ namespace IrcNewsBot.Engine.IRC.RFC
                     return;
                 }
 
-                // The user name in USER is fixed, and this method reads Realname and Botname from
-                // mySettings, not from its TheBotname and TheRealname parameters.
-                IrcKlasse.IrcWriter.WriteLine("USER Fifabot2008 0 0 :" + mySettings.Realname);
-                IrcKlasse.IrcWriter.WriteLine("NICK " + mySettings.Botname);
-                Console.WriteLine("USER Fifabot2008 0 0 :" + mySettings.Realname);
-                Console.WriteLine("NICK " + mySettings.Botname);
+                // The user name in USER is fixed; the real name and nick are the ones passed in.
+                IrcKlasse.IrcWriter.WriteLine("USER Fifabot2008 0 0 :" + TheRealname);
+                IrcKlasse.IrcWriter.WriteLine("NICK " + TheBotname);
+                Console.WriteLine("USER Fifabot2008 0 0 :" + TheRealname);
+                Console.WriteLine("NICK " + TheBotname);
 
                 // USER and NICK are written first and then flushed together, so the server
                 // receives them back to back in this order.
