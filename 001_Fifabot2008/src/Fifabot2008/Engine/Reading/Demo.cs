@@ -89,195 +89,148 @@ IngameZeit, HeimTore, AuswTore, BallX, BallY, BallZ, HeimSpieler1X, HeimSpieler2
                 // drops the fraction toward zero, so 52.9 becomes 52 and -3.7 becomes -3. Sub-unit
                 // movement is lost from the log.
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_BallX, 4, out readBytes);
-                float BallXSingle = (System.BitConverter.ToSingle(buffer, 0));
-                BallX =(int)BallXSingle;
+                BallX = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_BallY, 4, out readBytes);
-                float BallYSingle = (System.BitConverter.ToSingle(buffer, 0));
-                BallY = (int)BallYSingle;
+                BallY = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_BallZ, 4, out readBytes);
-                float BallZSingle = (System.BitConverter.ToSingle(buffer, 0));
-                BallZ = (int)BallZSingle;
+                BallZ = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 // Every home X value is read before any home Y value, and the away team follows
                 // the same order. The output line keeps this grouping, so player n's X and Y are
                 // 11 fields apart, not next to each other.
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler1X, 4, out readBytes);
-                float HeimSpieler1XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler1X = (int)HeimSpieler1XSingle;
+                HeimSpieler1X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler2X, 4, out readBytes);
-                float HeimSpieler2XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler2X = (int)HeimSpieler2XSingle;
+                HeimSpieler2X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler3X, 4, out readBytes);
-                float HeimSpieler3XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler3X = (int)HeimSpieler3XSingle;
+                HeimSpieler3X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler4X, 4, out readBytes);
-                float HeimSpieler4XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler4X = (int)HeimSpieler4XSingle;
+                HeimSpieler4X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler5X, 4, out readBytes);
-                float HeimSpieler5XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler5X = (int)HeimSpieler5XSingle;
+                HeimSpieler5X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler6X, 4, out readBytes);
-                float HeimSpieler6XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler6X = (int)HeimSpieler6XSingle;
+                HeimSpieler6X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler7X, 4, out readBytes);
-                float HeimSpieler7XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler7X = (int)HeimSpieler7XSingle;
+                HeimSpieler7X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler8X, 4, out readBytes);
-                float HeimSpieler8XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler8X = (int)HeimSpieler8XSingle;
+                HeimSpieler8X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler9X, 4, out readBytes);
-                float HeimSpieler9XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler9X = (int)HeimSpieler9XSingle;
+                HeimSpieler9X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler10X, 4, out readBytes);
-                float HeimSpieler10XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler10X = (int)HeimSpieler10XSingle;
+                HeimSpieler10X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler11X, 4, out readBytes);
-                float HeimSpieler11XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler11X = (int)HeimSpieler11XSingle;
+                HeimSpieler11X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler1Y, 4, out readBytes);
-                float HeimSpieler1YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler1Y = (int)HeimSpieler1YSingle;
+                HeimSpieler1Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler2Y, 4, out readBytes);
-                float HeimSpieler2YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler2Y = (int)HeimSpieler2YSingle;
+                HeimSpieler2Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler3Y, 4, out readBytes);
-                float HeimSpieler3YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler3Y = (int)HeimSpieler3YSingle;
+                HeimSpieler3Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler4Y, 4, out readBytes);
-                float HeimSpieler4YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler4Y = (int)HeimSpieler4YSingle;
+                HeimSpieler4Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler5Y, 4, out readBytes);
-                float HeimSpieler5YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler5Y = (int)HeimSpieler5YSingle;
+                HeimSpieler5Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler6Y, 4, out readBytes);
-                float HeimSpieler6YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler6Y = (int)HeimSpieler6YSingle;
+                HeimSpieler6Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler7Y, 4, out readBytes);
-                float HeimSpieler7YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler7Y = (int)HeimSpieler7YSingle;
+                HeimSpieler7Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler8Y, 4, out readBytes);
-                float HeimSpieler8YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler8Y = (int)HeimSpieler8YSingle;
+                HeimSpieler8Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler9Y, 4, out readBytes);
-                float HeimSpieler9YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler9Y = (int)HeimSpieler9YSingle;
+                HeimSpieler9Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler10Y, 4, out readBytes);
-                float HeimSpieler10YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler10Y = (int)HeimSpieler10YSingle;
+                HeimSpieler10Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_HeimSpieler11Y, 4, out readBytes);
-                float HeimSpieler11YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                HeimSpieler11Y = (int)HeimSpieler11YSingle;
+                HeimSpieler11Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler1X, 4, out readBytes);
-                float AuswSpieler1XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler1X = (int)AuswSpieler1XSingle;
+                AuswSpieler1X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler2X, 4, out readBytes);
-                float AuswSpieler2XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler2X = (int)AuswSpieler2XSingle;
+                AuswSpieler2X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler3X, 4, out readBytes);
-                float AuswSpieler3XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler3X = (int)AuswSpieler3XSingle;
+                AuswSpieler3X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler4X, 4, out readBytes);
-                float AuswSpieler4XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler4X = (int)AuswSpieler4XSingle;
+                AuswSpieler4X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler5X, 4, out readBytes);
-                float AuswSpieler5XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler5X = (int)AuswSpieler5XSingle;
+                AuswSpieler5X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler6X, 4, out readBytes);
-                float AuswSpieler6XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler6X = (int)AuswSpieler6XSingle;
+                AuswSpieler6X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler7X, 4, out readBytes);
-                float AuswSpieler7XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler7X = (int)AuswSpieler7XSingle;
+                AuswSpieler7X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler8X, 4, out readBytes);
-                float AuswSpieler8XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler8X = (int)AuswSpieler8XSingle;
+                AuswSpieler8X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler9X, 4, out readBytes);
-                float AuswSpieler9XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler9X = (int)AuswSpieler9XSingle;
+                AuswSpieler9X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler10X, 4, out readBytes);
-                float AuswSpieler10XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler10X = (int)AuswSpieler10XSingle;
+                AuswSpieler10X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler11X, 4, out readBytes);
-                float AuswSpieler11XSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler11X = (int)AuswSpieler11XSingle;
+                AuswSpieler11X = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler1Y, 4, out readBytes);
-                float AuswSpieler1YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler1Y = (int)AuswSpieler1YSingle;
+                AuswSpieler1Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler2Y, 4, out readBytes);
-                float AuswSpieler2YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler2Y = (int)AuswSpieler2YSingle;
+                AuswSpieler2Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler3Y, 4, out readBytes);
-                float AuswSpieler3YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler3Y = (int)AuswSpieler3YSingle;
+                AuswSpieler3Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler4Y, 4, out readBytes);
-                float AuswSpieler4YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler4Y = (int)AuswSpieler4YSingle;
+                AuswSpieler4Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler5Y, 4, out readBytes);
-                float AuswSpieler5YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler5Y = (int)AuswSpieler5YSingle;
+                AuswSpieler5Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler6Y, 4, out readBytes);
-                float AuswSpieler6YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler6Y = (int)AuswSpieler6YSingle;
+                AuswSpieler6Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler7Y, 4, out readBytes);
-                float AuswSpieler7YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler7Y = (int)AuswSpieler7YSingle;
+                AuswSpieler7Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler8Y, 4, out readBytes);
-                float AuswSpieler8YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler8Y = (int)AuswSpieler8YSingle;
+                AuswSpieler8Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler9Y, 4, out readBytes);
-                float AuswSpieler9YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler9Y = (int)AuswSpieler9YSingle;
+                AuswSpieler9Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler10Y, 4, out readBytes);
-                float AuswSpieler10YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler10Y = (int)AuswSpieler10YSingle;
+                AuswSpieler10Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
                 buffer = PMR.ReadProcessMemory((IntPtr)sp.SP_AuswSpieler11Y, 4, out readBytes);
-                float AuswSpieler11YSingle = (System.BitConverter.ToSingle(buffer, 0));
-                AuswSpieler11Y = (int)AuswSpieler11YSingle;
+                AuswSpieler11Y = (int)System.BitConverter.ToSingle(buffer, 0);
 
 
 

@@ -198,10 +198,8 @@ namespace Fifabot2008.Engine.Reading
                 if (BallY < 0)
                     BallY = BallY * (-1);
 
-                Single x = BallY;
-                Single y = BallX;
-                Single w = y * y + x * x;
-                w = (Single)(Math.Sqrt(Convert.ToDouble(w)));
+                Single w = BallX * BallX + BallY * BallY;
+                w = (Single)Math.Sqrt(w);
                 // Example: BallX = -1000, BallY = -500 gives 1880 and 500, so sqrt(1880² + 500²) ≈
                 // 1945.35, and 1945.35 × 0.01905 ≈ 37.06, which rounds to 37. Convert.ToInt32
                 // rounds to the nearest integer, with ties going to the even one.
@@ -216,10 +214,8 @@ namespace Fifabot2008.Engine.Reading
                     BallX = 2880 - (BallX);
                 if (BallY < 0)
                     BallY = BallY * (-1);
-                Single x = BallY;
-                Single y = BallX;
-                Single w = y * y + x * x;
-                w = (Single)(Math.Sqrt(Convert.ToDouble(w)));
+                Single w = BallX * BallX + BallY * BallY;
+                w = (Single)Math.Sqrt(w);
                 return (Convert.ToInt32(w * 0.01905f));
 
             }
