@@ -15,8 +15,7 @@ namespace IrcNewsBot.Engine.IRC.RFC
     {
 
         /// <summary>
-        /// The six characters of this prefix are the same count that Pong strips from an incoming
-        /// ping, so the two must stay the same length.
+        /// Sent as the keep-alive ping; Pong strips a prefix of its length from an incoming ping.
         /// </summary>
         private const String s_PING = "PING :";
 
@@ -265,11 +264,11 @@ namespace IrcNewsBot.Engine.IRC.RFC
 
             try
             {
-                // PingEingang.Remove(0, 6) drops the first six characters, the length of "PING :",
-                // so "PING :irc.example" answers "PONG :irc.example". A line shorter than six
-                // characters throws and only the error text is printed.
-                IrcKlasse.IrcWriter.WriteLine("PONG :" + PingEingang.Remove(0, 6));
-                Console.WriteLine("PONG :" + PingEingang.Remove(0, 6));
+                // Drops the first six characters, the length of "PING :", so "PING :irc.example"
+                // answers "PONG :irc.example". A line shorter than six characters throws and only
+                // the error text is printed.
+                IrcKlasse.IrcWriter.WriteLine("PONG :" + PingEingang.Remove(0, s_PING.Length));
+                Console.WriteLine("PONG :" + PingEingang.Remove(0, s_PING.Length));
                 IrcKlasse.IrcWriter.Flush();
             }
             catch
