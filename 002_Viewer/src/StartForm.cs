@@ -25,7 +25,7 @@ namespace Viewer
 
         Viewer.Engine.Framework myFramework = null;
 
-        private int i_WindowHigh = 600;
+        private int i_WindowHeight = 600;
         private int i_WindowWidth = 800;
 
         public static bool b_mySound = true;
@@ -42,27 +42,27 @@ namespace Viewer
         {
             // Removes "Viewer.exe" (10 characters) from the assembly path, leaving the folder with
             // its trailing separator. This only works if the executable has exactly that name.
-            s_AppPath = s_AppPath = Assembly.GetExecutingAssembly().Location.Remove(Assembly.GetExecutingAssembly().Location.LastIndexOf("Viewer.exe"), 10); ;
+            s_AppPath = Assembly.GetExecutingAssembly().Location.Remove(Assembly.GetExecutingAssembly().Location.LastIndexOf("Viewer.exe"), 10);
 
             if (File.Exists(s_AppPath + "VSettings.dst") == true)
             {
                 try
                 {
                     // The using block closes the file also when a line cannot be read.
-                    using (StreamReader log = new StreamReader(s_AppPath + "VSettings.dst"))
+                    using (StreamReader settings = new StreamReader(s_AppPath + "VSettings.dst"))
                     {
                         // File format: width, height, then "true" for sound on. Any other third
                         // line turns sound off. Convert.ToInt16 throws on text or values over
                         // 32767, and the catch keeps the values read so far.
-                        i_WindowWidth = Convert.ToInt16(log.ReadLine());
-                        i_WindowHigh = Convert.ToInt16(log.ReadLine());
-                        string sound = log.ReadLine();
+                        i_WindowWidth = Convert.ToInt16(settings.ReadLine());
+                        i_WindowHeight = Convert.ToInt16(settings.ReadLine());
+                        string sound = settings.ReadLine();
                         if (sound == "true")
                             b_mySound = true;
                         else
                             b_mySound = false;
 
-                        log.Close();
+                        settings.Close();
                     }
                 }
                 catch (Exception e)
@@ -76,13 +76,13 @@ namespace Viewer
                 // In a folder the user cannot write to, the Viewer starts with them unsaved.
                 try
                 {
-                    StreamWriter log = new StreamWriter(s_AppPath + "VSettings.dst");
-                    log.WriteLine("800");
-                    log.WriteLine("600");
-                    log.WriteLine("true");
+                    StreamWriter settings = new StreamWriter(s_AppPath + "VSettings.dst");
+                    settings.WriteLine("800");
+                    settings.WriteLine("600");
+                    settings.WriteLine("true");
 
-                    log.Flush();
-                    log.Close();
+                    settings.Flush();
+                    settings.Close();
                 }
                 catch (Exception e)
                 {
@@ -150,7 +150,7 @@ namespace Viewer
 
             SuspendLayout();
 
-            ClientSize = new Size(i_WindowWidth, i_WindowHigh);
+            ClientSize = new Size(i_WindowWidth, i_WindowHeight);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             MaximizeBox = false;
             Name = "StartForm";

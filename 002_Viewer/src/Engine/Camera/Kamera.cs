@@ -33,8 +33,6 @@ namespace Viewer.Engine.Camera
 
         public Kamera(float MinDistanz, float MaxDistanz)
         {
-            FensterBreite = FensterBreite;
-            FensterHöhe = FensterHöhe;
             f_MinDistance = MinDistanz;
             f_MaxDistance = MaxDistanz;
 
@@ -48,8 +46,6 @@ namespace Viewer.Engine.Camera
         public Kamera(Vector3 KameraPosition, float MinDistanz, float MaxDistanz)
         {
             CamPosition = KameraPosition;
-            FensterBreite = FensterBreite;
-            FensterHöhe = FensterHöhe;
             f_MinDistance = MinDistanz;
             f_MaxDistance = MaxDistanz;
 
@@ -62,8 +58,6 @@ namespace Viewer.Engine.Camera
         {
             CamPosition = KameraPosition;
             CamTarget = KameraZiel;
-            FensterBreite = FensterBreite;
-            FensterHöhe = FensterHöhe;
             f_MinDistance = MinDistanz;
             f_MaxDistance = MaxDistanz;
 

@@ -2,8 +2,6 @@ namespace Viewer.Engine.Sound
 {
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
-    using Viewer;
 
     /// <summary>
     /// Holds music tracks in insertion order; a track's index is its position in MyMusics and

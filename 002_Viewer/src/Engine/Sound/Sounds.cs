@@ -17,12 +17,12 @@ namespace Viewer.Engine.Sound
         {
             FileName = AudioFileName;
 
-            BufferDescription desc22 = new BufferDescription();
-            desc22.Flags = BufferDescriptionFlags.ControlFrequency | BufferDescriptionFlags.ControlPan | BufferDescriptionFlags.ControlVolume;
+            BufferDescription desc = new BufferDescription();
+            desc.Flags = BufferDescriptionFlags.ControlFrequency | BufferDescriptionFlags.ControlPan | BufferDescriptionFlags.ControlVolume;
 
             // The whole wave file is loaded into the buffer. The flags allow frequency, pan and
             // volume to be changed later.
-            MyBuffer = new SecondaryBuffer(Variablen.s_AppPath + AudioFileName, desc22, StartForm.SoundDevice);
+            MyBuffer = new SecondaryBuffer(Variablen.s_AppPath + AudioFileName, desc, StartForm.SoundDevice);
 
         }
 

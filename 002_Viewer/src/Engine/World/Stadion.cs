@@ -17,7 +17,7 @@ namespace Viewer.Engine.World
     {
         Material material;
 
-        Texture tex_Spielfed;
+        Texture tex_Spielfeld;
 
         CustomVertex.PositionNormalTextured[] g_Spielfeld = null;
 
@@ -40,7 +40,7 @@ namespace Viewer.Engine.World
             InitializeSounds();
 
             GrafikSpielfeld();
-            TexturSpielfed();
+            TexturSpielfeld();
             StadObjekte();
 
             myMatrix = Matrix.Translation(0, 0, 0);
@@ -113,7 +113,7 @@ namespace Viewer.Engine.World
             SetupWorld(Matrix.Translation(0, 0, 0) * Matrix.RotationZ(Viewer.Engine.Input.Tastatur.ZRotate));
 
             StartForm.device.VertexFormat = CustomVertex.PositionNormalTextured.Format;
-            StartForm.device.SetTexture(0, tex_Spielfed);
+            StartForm.device.SetTexture(0, tex_Spielfeld);
             StartForm.device.DrawUserPrimitives(PrimitiveType.TriangleList, 2, g_Spielfeld);
 
             for (int i = 0; i < myObjekte.Count; i++)
@@ -151,7 +151,7 @@ namespace Viewer.Engine.World
         public void Reset()
         {
             GrafikSpielfeld();
-            TexturSpielfed();
+            TexturSpielfeld();
             for (int i = 0; i < myObjekte.Count; i++)
             {
                 myObjekte[i].Reset();
@@ -219,7 +219,7 @@ namespace Viewer.Engine.World
         }
 
         // Spielfeldgraphikkarte wird geladen
-        private void TexturSpielfed()
+        private void TexturSpielfeld()
         {
             material = new Microsoft.DirectX.Direct3D.Material();
             material.Diffuse = System.Drawing.Color.White;
@@ -230,9 +230,9 @@ namespace Viewer.Engine.World
             StartForm.device.Material = material;
 
             // A texture loaded by an earlier call is released before it is replaced.
-            if (tex_Spielfed != null)
-                tex_Spielfed.Dispose();
-            tex_Spielfed = TextureLoader.FromFile(StartForm.device, Variablen.s_AppPath + "Data/Textures/Rasen.png");
+            if (tex_Spielfeld != null)
+                tex_Spielfeld.Dispose();
+            tex_Spielfeld = TextureLoader.FromFile(StartForm.device, Variablen.s_AppPath + "Data/Textures/Rasen.png");
         }
     }
 }
