@@ -93,8 +93,7 @@ namespace Fifabot2008.Engine.Templates
             int i;
 
             // A missing file is reported to the user and ends Read before any field is touched.
-            bool exists = File.Exists(Dateiname);
-            if (!exists)
+            if (!File.Exists(Dateiname))
             {
                 MessageBox.Show("The file doesn't exist!", "Error!");
                 return false;
@@ -1061,20 +1060,19 @@ namespace Fifabot2008.Engine.Templates
             // meaning an unfilled slot, becomes an empty string rather than null.
             if (Text == null)
                 return "";
-            string Tex = Text;
             // Only the opening marker is replaced. Any colour numbers written after <c> stay in
             // the text and follow the control character directly. For example, <c>4Goal becomes
             // \x03 followed by 4Goal.
-            Tex = Tex.Replace("<c>","\x0003");
+            Text = Text.Replace("<c>","\x0003");
             // Matching is case-sensitive, so <B> or <C> stay in the text unchanged.
-            Tex = Tex.Replace("<b>","\x0002");
+            Text = Text.Replace("<b>","\x0002");
             // \x0F resets all formatting, which ends any colour, bold or underline started earlier
             // in the same text.
-            Tex = Tex.Replace("<o>","\x000F");
+            Text = Text.Replace("<o>","\x000F");
             // The markers do not overlap, so the order of these four replacements does not change
             // the result.
-            Tex = Tex.Replace("<u>","\x001F");
-            return Tex;
+            Text = Text.Replace("<u>","\x001F");
+            return Text;
         }
         /// <summary>
         /// Ersetzt Variablen mit den Eigentlichen in einem Text.
